@@ -17,8 +17,7 @@ public class AspectManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Kept across scene loads, but cam is only found once in Start, so a later scene's main
-        // camera gets no rect.
+        // Kept across scene loads; each scene's main camera is found again in Update.
         DontDestroyOnLoad(gameObject);
 		
         Screen.SetResolution(400, 640, false);
@@ -34,6 +33,10 @@ public class AspectManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (cam == null)
+        {
+            Init();
+        }
         if (cam != null)
         {
             // 目標アスペクト比
