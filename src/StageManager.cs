@@ -77,6 +77,8 @@ public class StageManager : MonoBehaviour {
 	}
 
 	public void QuitTutrial(){
+		// まだ始まっていないチュートリアルも止める
+		tutrialFlag = false;
 		finger_Tutrial.QuitTutrial ();
 	}
 

@@ -98,6 +98,11 @@ public class GameTests : GamePlay
         Assert.False(Shown("Finger_Tutrial"));
         Host.SendMouse(EventType.MouseUp, new Vector3(W(2), W(1)));
         Assert.True(Shown("Finger_Tutrial"));
+
+        Start();
+        Tap(0, 0);
+        Flicks("21U");
+        Assert.False(Shown("Finger_Tutrial"));
     }
 
     [Fact]
