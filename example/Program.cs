@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -88,6 +89,12 @@ public static class Program
         {
             if (text.text != "") sb.Append("  " + text.gameObject.name + ": " + text.text + "\n");
         }
+        // the other sprites shown (guides, fingers, lamps, effects), by name
+        string[] sprites = Object.FindObjectsOfType<SpriteRenderer>()
+            .Where(s => s.GetComponent<Ohajiki>() == null && s.GetComponent<ChallengeOhajiki>() == null)
+            .GroupBy(s => s.gameObject.name.Replace("(Clone)", ""))
+            .Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key).ToArray();
+        if (sprites.Length > 0) sb.Append("  sprites: " + string.Join(", ", sprites) + "\n");
         if (Object.FindObjectsOfType<StageManager>().Length + Object.FindObjectsOfType<Q_Creator>().Length == 0)
         {
             return sb.ToString();
