@@ -157,6 +157,12 @@ public class ChallengeTests : ChallengePlay
         Lay(0, 0, 2, 0, 4, 0);
         Host.SendMouse(EventType.MouseDown, new Vector3(W(0), W(0)));
         Assert.Equal(new[] { "-0.96,-1.92" }, Tagged("FlickLine_Can"));
+        float half = 4.8f / 10;
+        Host.SendMouse(EventType.MouseDrag, new Vector3(-half * 3, W(0)));
+        Assert.Empty(Tagged("FlickLine"));
+        Host.SendMouse(EventType.MouseDrag, new Vector3(-half * 3 + 0.01f, W(0)));
+        Assert.Single(Tagged("FlickLine"));
+        Host.SendMouse(EventType.MouseDrag, new Vector3(W(0), W(0)));
         Host.SendMouse(EventType.MouseUp, new Vector3(W(0), W(0)));
         Flick(0, 0, 'R');
         Assert.True(Until(() => Cells().Count == 2));
