@@ -16,6 +16,11 @@ public class ChallengeTests : ChallengePlay
             .Select(s => s.sprite.name).Distinct().ToArray();
     }
 
+    static string cellText()
+    {
+        return string.Join(" ", Cells().Select(c => c[0] + "," + c[1]));
+    }
+
     static void burnLamp()
     {
         Ramp.Penalty();
@@ -166,19 +171,19 @@ public class ChallengeTests : ChallengePlay
         Host.SendMouse(EventType.MouseUp, new Vector3(W(0), W(0)));
         Flick(0, 0, 'R');
         Assert.True(Until(() => Cells().Count == 2));
-        Assert.Equal("1,0 3,0", string.Join(" ", Cells().Select(c => c[0] + "," + c[1])));
+        Assert.Equal("1,0 3,0", cellText());
         Wait(1);
 
         Lay(0, 0, 2, 0, 3, 0, 4, 0);
         Flick(0, 0, 'R');
         Assert.True(Until(() => Cells().Count == 3));
-        Assert.Equal("1,0 2,0 3,0", string.Join(" ", Cells().Select(c => c[0] + "," + c[1])));
+        Assert.Equal("1,0 2,0 3,0", cellText());
         Wait(1);
 
         Lay(0, 0, 2, 0, 3, 0);
         Flick(0, 0, 'R');
         Assert.True(Until(() => Cells().Count == 2));
-        Assert.Equal("1,0 2,0", string.Join(" ", Cells().Select(c => c[0] + "," + c[1])));
+        Assert.Equal("1,0 2,0", cellText());
     }
 
     [Fact]
