@@ -435,7 +435,8 @@ public class ChallengeOhajiki : MonoBehaviour {
         // that do not slide.
         moveDistance += Time.deltaTime * MoveSpeed;
 
-        if (!moveComplete) {
+        // 盤から飛び出したおはじき (q_creator にもういない) は盤を動かさない
+        if (!moveComplete && q_creator.GetOhajikiObj ((int)myPos.y, (int)myPos.x) == this.gameObject) {
             switch (direction) {
                 // 左移動の場合
             case Direction.Left:

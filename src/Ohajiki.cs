@@ -513,7 +513,8 @@ public class Ohajiki : MonoBehaviour {
 		// moveDistance / 0.96 is the number of cells travelled.
 		moveDistance += Time.deltaTime * MoveSpeed;
 
-		if (!moveComplete) {
+		// 盤から飛び出したおはじき (stageManager にもういない) は盤を動かさない
+		if (!moveComplete && stageManager.GetStageOhajikiObj ((int)myPos.y, (int)myPos.x) == gameObject) {
 			switch (direction) {
 			case Direction.Left:
 				if(checkLineLeft(stageInfo_tmp)){

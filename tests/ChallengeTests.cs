@@ -184,6 +184,14 @@ public class ChallengeTests : ChallengePlay
         Flick(0, 0, 'R');
         Assert.True(Until(() => Cells().Count == 2));
         Assert.Equal("1,0 2,0", cellText());
+        Wait(1);
+
+        // a piece landing on the way of one flying off stays
+        Lay(4, 2, 2, 2, 1, 4, 1, 1);
+        Flick(4, 2, 'L');
+        Flick(1, 4, 'D');
+        Wait(1);
+        Assert.Equal("1,2 3,2", cellText());
     }
 
     [Fact]
