@@ -1116,7 +1116,8 @@ public class ChallengeOhajiki : MonoBehaviour {
 
     /// <summary>
     /// Keeps the game's fail state blocked while this piece is moving, and drives the slide one
-    /// Move call per frame.
+    /// Move call per frame. Q_Creator lowers the flag again after each check, so an idle piece
+    /// never clears it for a moving one.
     /// </summary>
     void Update(){
         if (!moveComplete) {
@@ -1124,9 +1125,6 @@ public class ChallengeOhajiki : MonoBehaviour {
             q_creator.SetCantFailNow(true);
             //フリックされたとき用
             Move ();
-        } else {
-            //おはじきを減らす
-            q_creator.SetCantFailNow(false);
         }
     }
 

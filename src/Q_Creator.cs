@@ -548,6 +548,8 @@ public class Q_Creator : MonoBehaviour {
 				}
 			}
 		}
+		// 動いているおはじきが次のフレームでまた立てる
+		cantFailNow = false;
 	}
 
 	public void Init(){
