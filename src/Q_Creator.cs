@@ -70,12 +70,12 @@ public class Q_Creator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only a marble from the current puzzle can trigger a clear check. Marbles left over from an
-	/// older puzzle still lower the count but are otherwise ignored.
+	/// Only a marble from the current puzzle lowers the count and triggers a clear check. Marbles
+	/// left over from an older puzzle are ignored.
 	/// </summary>
 	public void ReduceLeftOhajiki(int q_num){
-		leftOhajikiNum -= 1;
 		if (q_num == q_Number) {
+			leftOhajikiNum -= 1;
 			checkClear ();
 		}
 	}
