@@ -558,6 +558,8 @@ public class Q_Creator : MonoBehaviour {
 				q_info [hi, wi] = false;
 				badZone [hi, wi] = false;
 				after [hi, wi] = ChallengeOhajiki.Color.Non;
+				// 前の問題で空だったマスは変化の演出を出さない
+				before [hi, wi] = ChallengeOhajiki.Color.Non;
 
 				if (ohajikiObj [hi, wi] != null) {
 					ChallengeOhajiki otherScript = ohajikiObj [hi, wi].GetComponent<ChallengeOhajiki>();
