@@ -146,11 +146,15 @@ public class ChallengeOhajiki : MonoBehaviour {
                         // diagonal drag lights no arrow.
                         if (selPos.x < tapPos.x && selPos.y == tapPos.y) {
                             leftViewFlickLineObj = changeFlickLine_Can (leftViewFlickLineObj);
+                            // 別の向きの指は消して、この向きの指を出し直す
+                            if (fingerFlickObj != null && direction != Direction.Left) {
+                                Destroy (fingerFlickObj);
+                                fingerFlickObj = null;
+                            }
                             direction = Direction.Left;
 
                             // The finger is created once per chosen direction. Dragging back out
-                            // of the line destroys it in the else branch below, so a later
-                            // direction can create its own.
+                            // of the line destroys it in the else branch below.
                             if (fingerFlickObj == null) {
                                 //FlickLineまでは無限大に飛んで行くので、指の演出
                                 position.x += 0.48f;
@@ -172,6 +176,11 @@ public class ChallengeOhajiki : MonoBehaviour {
                     if (rightViewFlickLineObj != null) {
                         if (selPos.x > tapPos.x && selPos.y == tapPos.y) {
                             rightViewFlickLineObj = changeFlickLine_Can (rightViewFlickLineObj);
+                            // 別の向きの指は消して、この向きの指を出し直す
+                            if (fingerFlickObj != null && direction != Direction.Right) {
+                                Destroy (fingerFlickObj);
+                                fingerFlickObj = null;
+                            }
                             direction = Direction.Right;
 
                             if (fingerFlickObj == null) {
@@ -193,6 +202,11 @@ public class ChallengeOhajiki : MonoBehaviour {
                     if (upViewFlickLineObj != null) {
                         if (selPos.y > tapPos.y && selPos.x == tapPos.x) {
                             upViewFlickLineObj = changeFlickLine_Can (upViewFlickLineObj);
+                            // 別の向きの指は消して、この向きの指を出し直す
+                            if (fingerFlickObj != null && direction != Direction.Up) {
+                                Destroy (fingerFlickObj);
+                                fingerFlickObj = null;
+                            }
                             direction = Direction.Up;
 
                             if (fingerFlickObj == null) {
@@ -214,6 +228,11 @@ public class ChallengeOhajiki : MonoBehaviour {
                     if (downViewFlickLineObj != null) {
                         if (selPos.y < tapPos.y && selPos.x == tapPos.x) {
                             downViewFlickLineObj = changeFlickLine_Can (downViewFlickLineObj);
+                            // 別の向きの指は消して、この向きの指を出し直す
+                            if (fingerFlickObj != null && direction != Direction.Down) {
+                                Destroy (fingerFlickObj);
+                                fingerFlickObj = null;
+                            }
                             direction = Direction.Down;
 
                             if (fingerFlickObj == null) {

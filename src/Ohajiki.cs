@@ -285,6 +285,11 @@ public class Ohajiki : MonoBehaviour {
 					if(leftViewFlickLineObj != null){
 						if (nowPos.x < tapPos.x && nowPos.y == tapPos.y) {
 							leftViewFlickLineObj = changeFlickLine_Can(leftViewFlickLineObj);
+							// 別の向きの指は消して、この向きの指を出し直す
+							if(fingerFlickObj != null && direction != Direction.Left){
+								Destroy(fingerFlickObj);
+								fingerFlickObj = null;
+							}
 							direction = Direction.Left;
 							if(fingerFlickObj == null){
 								// The finger is offset half a cell (0.48) opposite the drag
@@ -292,7 +297,7 @@ public class Ohajiki : MonoBehaviour {
 								fingerFlickPosition.x += 0.48f;
 								fingerFlickRotation = Quaternion.Euler(0, 0, 90);
 								// Only one finger object exists at a time. Switching direction
-								// keeps the first one until the old direction is cleared.
+								// replaces it above.
 								fingerFlickObj = (GameObject)Instantiate(FingerFlickObj,fingerFlickPosition,fingerFlickRotation);
 							}
 						}
@@ -308,6 +313,11 @@ public class Ohajiki : MonoBehaviour {
 					if(rightViewFlickLineObj != null){
 						if (nowPos.x > tapPos.x && nowPos.y == tapPos.y) {
 							rightViewFlickLineObj = changeFlickLine_Can(rightViewFlickLineObj);
+							// 別の向きの指は消して、この向きの指を出し直す
+							if(fingerFlickObj != null && direction != Direction.Right){
+								Destroy(fingerFlickObj);
+								fingerFlickObj = null;
+							}
 							direction = Direction.Right;
 							if(fingerFlickObj == null){
 								fingerFlickPosition.x -= 0.48f;
@@ -327,6 +337,11 @@ public class Ohajiki : MonoBehaviour {
 					if(upViewFlickLineObj != null){
 						if (nowPos.y > tapPos.y && nowPos.x == tapPos.x) {
 							upViewFlickLineObj = changeFlickLine_Can(upViewFlickLineObj);
+							// 別の向きの指は消して、この向きの指を出し直す
+							if(fingerFlickObj != null && direction != Direction.Up){
+								Destroy(fingerFlickObj);
+								fingerFlickObj = null;
+							}
 							direction = Direction.Up;
 							if(fingerFlickObj == null){
 								fingerFlickPosition.y -= 0.48f;
@@ -347,6 +362,11 @@ public class Ohajiki : MonoBehaviour {
 
 						if (nowPos.y < tapPos.y && nowPos.x == tapPos.x) {
 							downViewFlickLineObj = changeFlickLine_Can(downViewFlickLineObj);
+							// 別の向きの指は消して、この向きの指を出し直す
+							if(fingerFlickObj != null && direction != Direction.Down){
+								Destroy(fingerFlickObj);
+								fingerFlickObj = null;
+							}
 							direction = Direction.Down;
 							if(fingerFlickObj == null){
 								fingerFlickPosition.y += 0.48f;
