@@ -15,7 +15,8 @@ public static class Program
 
     public static void Main()
     {
-        Host.PrefsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+        Host.PrefsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData,
+            Environment.SpecialFolderOption.Create),
             "flick-puzzle", "prefs.txt");
         Scenes.Register();
         Application.LoadLevel("Title");
