@@ -43,7 +43,7 @@ public class AspectManager : MonoBehaviour
             float targetAspect = 1.6f;
 
             // 現在のアスペクト比
-            float windowAspect = (float)Screen.height / (float)Screen.width;
+            float windowAspect = (float)Screen.height / Screen.width;
 
             // Window wider than target: narrow the viewport and centre it. Example: 800x640 gives
             // 0.8/1.6 = 0.5 width, x = 0.25.
@@ -52,16 +52,16 @@ public class AspectManager : MonoBehaviour
 
 
                 // 現在のアスペクト比から必要なサイズを算出 → Rect全体の実際のサイズを算出
-                float height = windowAspect / targetAspect;
-                cam.rect = new Rect((1.0f - height) * 0.5f, 0.0f, height, 1.0f);
+                float width = windowAspect / targetAspect;
+                cam.rect = new Rect((1.0f - width) * 0.5f, 0.0f, width, 1.0f);
                 // → Rect左上座標を算出
             }
             else
             {
                 // Window taller than target: shorten the viewport and centre it. Example: 400x800
                 // gives 1.6/2.0 = 0.8 height, y = 0.1.
-                float width = targetAspect / windowAspect;
-                cam.rect = new Rect(0.0f, (1.0f - width) * 0.5f, 1.0f, width);
+                float height = targetAspect / windowAspect;
+                cam.rect = new Rect(0.0f, (1.0f - height) * 0.5f, 1.0f, height);
             }
         }
 
