@@ -520,14 +520,13 @@ public class Ohajiki : MonoBehaviour {
 		bool[,] stageInfo_tmp = stageManager.GetStageInfo();
 		
 		Vector2 position = new Vector2(transform.position.x,transform.position.y);
-		bool leftFlag = false;
-		bool rightFlag = false;
+		bool nextField = false;
+		bool nextnextField = false;
 		GameObject leftOhajiki = null;
 		GameObject rightOhajiki = null;
 		GameObject upOhajiki = null;
 		GameObject downOhajiki = null;
 		GameObject movedOhajiki = null;
-		GameObject tmpObj;
 
 		// moveDistance is in world units. MoveSpeed is therefore world units per second, and
 		// moveDistance / 0.96 is the number of cells travelled.
@@ -554,9 +553,9 @@ public class Ohajiki : MonoBehaviour {
 						moveComplete = true;
 						// The object is moved in the manager's grid before the snapshot is
 						// rebuilt, so the lookup below uses the updated board.
-						tmpObj = stageManager.GetStageOhajikiObj ((int)myPos.y, (int)myPos.x);
+						movedOhajiki = stageManager.GetStageOhajikiObj ((int)myPos.y, (int)myPos.x);
 						stageManager.SetStageOhajikiObj (null, (int)myPos.y, (int)myPos.x);
-						stageManager.SetStageOhajikiObj (tmpObj, (int)movePos.y, (int)movePos.x);
+						stageManager.SetStageOhajikiObj (movedOhajiki, (int)movePos.y, (int)movePos.x);
 
 						getStageOhajikiObj(stageInfo_tmp);
 
@@ -568,21 +567,21 @@ public class Ohajiki : MonoBehaviour {
 				}
 				else if (hit) {
 					if((int)myPos.x - 1 >= 0 && (int)myPos.x - 1 < STAGE_WIDTH){
-						leftFlag = stageInfo_tmp [(int)myPos.y, (int)myPos.x - 1];	
+						nextField = stageInfo_tmp [(int)myPos.y, (int)myPos.x - 1];	
 					}
 					else{
-						leftFlag = false;
+						nextField = false;
 					}
-					if (leftFlag) {
+					if (nextField) {
 					
 						if((int)myPos.x - 2 >= 0 && (int)myPos.x - 2 < STAGE_WIDTH){
-							rightFlag = stageInfo_tmp [(int)myPos.y, (int)myPos.x - 2];	
+							nextnextField = stageInfo_tmp [(int)myPos.y, (int)myPos.x - 2];	
 						}
 						else{
-							rightFlag = false;
+							nextnextField = false;
 						}
 
-						if(rightFlag){
+						if(nextnextField){
 							moveComplete = true;
 							leftOhajiki = stageManager.GetStageOhajikiObj ((int)myPos.y, (int)myPos.x - 2);
 							// Direction is set before OnDestroy so the removal animation knows
@@ -643,21 +642,21 @@ public class Ohajiki : MonoBehaviour {
 				}
 				else if (hit) {
 					if((int)myPos.x + 1 >= 0 && (int)myPos.x + 1 < STAGE_WIDTH){
-						leftFlag = stageInfo_tmp [(int)myPos.y, (int)myPos.x + 1];	
+						nextField = stageInfo_tmp [(int)myPos.y, (int)myPos.x + 1];	
 					}
 					else{
-						leftFlag = false;
+						nextField = false;
 					}
-					if (leftFlag) {
+					if (nextField) {
 						
 						if((int)myPos.x + 2 >= 0 && (int)myPos.x + 2 < STAGE_WIDTH){
-							rightFlag = stageInfo_tmp [(int)myPos.y, (int)myPos.x + 2];	
+							nextnextField = stageInfo_tmp [(int)myPos.y, (int)myPos.x + 2];	
 						}
 						else{
-							rightFlag = false;
+							nextnextField = false;
 						}
 						
-						if(rightFlag){
+						if(nextnextField){
 							moveComplete = true;
 							rightOhajiki = stageManager.GetStageOhajikiObj ((int)myPos.y, (int)myPos.x + 2);
 							rightOhajiki.GetComponent<Ohajiki> ().direction = Direction.Right;
@@ -701,9 +700,9 @@ public class Ohajiki : MonoBehaviour {
 						
 						moveComplete = true;
 						
-						upOhajiki = stageManager.GetStageOhajikiObj((int)myPos.y, (int)myPos.x);
+						movedOhajiki = stageManager.GetStageOhajikiObj((int)myPos.y, (int)myPos.x);
 						stageManager.SetStageOhajikiObj(null ,(int)myPos.y, (int)myPos.x);
-						stageManager.SetStageOhajikiObj(upOhajiki, (int)movePos.y, (int)movePos.x);
+						stageManager.SetStageOhajikiObj(movedOhajiki, (int)movePos.y, (int)movePos.x);
 
 						getStageOhajikiObj(stageInfo_tmp);
 						
@@ -714,21 +713,21 @@ public class Ohajiki : MonoBehaviour {
 				}
 				else if (hit) {
 					if((int)myPos.y + 1 >= 0 && (int)myPos.y + 1 < STAGE_HEIGHT){
-						leftFlag = stageInfo_tmp [(int)myPos.y + 1, (int)myPos.x];	
+						nextField = stageInfo_tmp [(int)myPos.y + 1, (int)myPos.x];	
 					}
 					else{
-						leftFlag = false;
+						nextField = false;
 					}
-					if (leftFlag) {
+					if (nextField) {
 						
 						if((int)myPos.y + 2 >= 0 && (int)myPos.y + 2 < STAGE_HEIGHT){
-							rightFlag = stageInfo_tmp [(int)myPos.y + 2, (int)myPos.x];	
+							nextnextField = stageInfo_tmp [(int)myPos.y + 2, (int)myPos.x];	
 						}
 						else{
-							rightFlag = false;
+							nextnextField = false;
 						}
 						
-						if(rightFlag){
+						if(nextnextField){
 							moveComplete = true;
 							upOhajiki = stageManager.GetStageOhajikiObj ((int)myPos.y + 2, (int)myPos.x);
 							upOhajiki.GetComponent<Ohajiki> ().direction = Direction.Up;
@@ -771,9 +770,9 @@ public class Ohajiki : MonoBehaviour {
 						
 						moveComplete = true;
 						
-						downOhajiki = stageManager.GetStageOhajikiObj((int)myPos.y, (int)myPos.x);
+						movedOhajiki = stageManager.GetStageOhajikiObj((int)myPos.y, (int)myPos.x);
 						stageManager.SetStageOhajikiObj(null ,(int)myPos.y, (int)myPos.x);
-						stageManager.SetStageOhajikiObj(downOhajiki, (int)movePos.y, (int)movePos.x);
+						stageManager.SetStageOhajikiObj(movedOhajiki, (int)movePos.y, (int)movePos.x);
 	
 						getStageOhajikiObj(stageInfo_tmp);
 						
@@ -784,21 +783,21 @@ public class Ohajiki : MonoBehaviour {
 				}
 				else if (hit) {
 					if((int)myPos.y - 1 >= 0 && (int)myPos.y - 1 < STAGE_HEIGHT){
-						leftFlag = stageInfo_tmp [(int)myPos.y - 1, (int)myPos.x];	
+						nextField = stageInfo_tmp [(int)myPos.y - 1, (int)myPos.x];	
 					}
 					else{
-						leftFlag = false;
+						nextField = false;
 					}
-					if (leftFlag) {
+					if (nextField) {
 						
 						if((int)myPos.y - 2 >= 0 && (int)myPos.y - 2 < STAGE_HEIGHT){
-							rightFlag = stageInfo_tmp [(int)myPos.y - 2, (int)myPos.x];	
+							nextnextField = stageInfo_tmp [(int)myPos.y - 2, (int)myPos.x];	
 						}
 						else{
-							rightFlag = false;
+							nextnextField = false;
 						}
 						
-						if(rightFlag){
+						if(nextnextField){
 							moveComplete = true;
 							downOhajiki = stageManager.GetStageOhajikiObj ((int)myPos.y - 2, (int)myPos.x);
 							downOhajiki.GetComponent<Ohajiki> ().direction = Direction.Down;
