@@ -929,8 +929,7 @@ public class Ohajiki : MonoBehaviour {
 
 		pos = transform.position;
 		rot = Quaternion.Euler (0, 0, 0);
-		// The literal 2 matches STAGE_HEIGHT / 2.
-		if (myPos.y >= 2 &&(!stageInfo_tmp[(int)myPos.y - 1,(int)myPos.x]) && checkLineDown (stageInfo_tmp)) {
+		if (myPos.y >= STAGE_HEIGHT/2 &&(!stageInfo_tmp[(int)myPos.y - 1,(int)myPos.x]) && checkLineDown (stageInfo_tmp)) {
 			pos.y += -0.96f;
 			rot = Quaternion.Euler (0, 0, 90);
 			if(downViewFlickLineObj == null){
@@ -961,7 +960,7 @@ public class Ohajiki : MonoBehaviour {
 			flag = true;
 		}
 
-		if (myPos.y >= 2 &&(!stageInfo_tmp[(int)myPos.y - 1,(int)myPos.x]) && checkLineDown (stageInfo_tmp)) {
+		if (myPos.y >= STAGE_HEIGHT/2 &&(!stageInfo_tmp[(int)myPos.y - 1,(int)myPos.x]) && checkLineDown (stageInfo_tmp)) {
 			flag = true;
 		}
 
