@@ -442,8 +442,7 @@ public class ChallengeOhajiki : MonoBehaviour {
         bool nextnextField;
 
         // 自身の座標を取得
-        Vector3 position2 = this.gameObject.transform.position;
-        position.x = position2.x ;
+        position.x = this.gameObject.transform.position.x;
         position.y = this.gameObject.transform.position.y;
 
         //移動器具
@@ -968,7 +967,7 @@ public class ChallengeOhajiki : MonoBehaviour {
         //q_creatorにストされているステージの配列（おはじきが置いてある時）
         bool[,] stageOhajikiInfo_tmp = q_creator.Get_QInfo ();
 
-        Vector3 position = base.transform.position;
+        Vector3 position = transform.position;
         Quaternion rote = Quaternion.Euler (0, 0, 0);
         //左
         if (myPos.x >= 2 && !stageOhajikiInfo_tmp [(int)myPos.y, (int)myPos.x - 1] && checkLineLeft (stageOhajikiInfo_tmp) == true) {
@@ -978,7 +977,7 @@ public class ChallengeOhajiki : MonoBehaviour {
             }
         }
         //right
-        position = base.transform.position;
+        position = transform.position;
         rote = Quaternion.Euler (0, 0, 0);
 
         // Column 2 or less guarantees room on the right and keeps the [x + 1] read on the board.
@@ -991,7 +990,7 @@ public class ChallengeOhajiki : MonoBehaviour {
         }
 
         //up
-        position = base.transform.position;
+        position = transform.position;
         rote = Quaternion.Euler (0, 0, 0);
 
         // Same bound for rows; up is +y.
@@ -1004,7 +1003,7 @@ public class ChallengeOhajiki : MonoBehaviour {
         }
 
         //down
-        position = base.transform.position;
+        position = transform.position;
         rote = Quaternion.Euler (0, 0, 0);
         // Same bound for rows; down is -y.
         if (myPos.y >= 2 && !stageOhajikiInfo_tmp [(int)myPos.y - 1, (int)myPos.x] && checkLineDown (stageOhajikiInfo_tmp) == true) {
