@@ -1072,14 +1072,14 @@ public class ChallengeOhajiki : MonoBehaviour {
 
         // Needs objects tagged QCreator, EffectManager and Field in the scene. Field must carry a
         // BoxCollider2D, whose width sets the tap grid in select.
-        GameObject tag = GameObject.FindWithTag ("QCreator");
-        q_creator = tag.GetComponent<Q_Creator> ();
+        GameObject taggedObj = GameObject.FindWithTag ("QCreator");
+        q_creator = taggedObj.GetComponent<Q_Creator> ();
 
-        tag = GameObject.FindWithTag ("EffectManager");
-        effectManager = tag.GetComponent<EffectManager> ();
+        taggedObj = GameObject.FindWithTag ("EffectManager");
+        effectManager = taggedObj.GetComponent<EffectManager> ();
 
-        tag = GameObject.FindWithTag ("Field");
-        fieldSize = tag.GetComponent<BoxCollider2D> ().size;
+        taggedObj = GameObject.FindWithTag ("Field");
+        fieldSize = taggedObj.GetComponent<BoxCollider2D> ().size;
 
         destroyAnimation = this.gameObject.GetComponent<CH_DestroyAnimation>();
 
