@@ -819,35 +819,35 @@ public class ChallengeOhajiki : MonoBehaviour {
         
         float position = 0.0f;
 
-        float Distance = fieldSize.x / 10f;
+        float halfCell = fieldSize.x / 10f;
 
-        if (tatchingPosition <= -(Distance * 5f)) {
+        if (tatchingPosition <= -(halfCell * 5f)) {
             position = -1f;// デフォルトの判定外の位置
         }
 
-        if (tatchingPosition > -(Distance * 5f) && tatchingPosition <= -(Distance * 3f)) {
+        if (tatchingPosition > -(halfCell * 5f) && tatchingPosition <= -(halfCell * 3f)) {
             position = 0f;
         }
 
-        if (tatchingPosition > -(Distance * 3f) && tatchingPosition <= -(Distance)) {
+        if (tatchingPosition > -(halfCell * 3f) && tatchingPosition <= -(halfCell)) {
             position = 1f;
         }
 
-        // The centre cell is open at both ends. -Distance itself falls in cell 1 and +Distance in
+        // The centre cell is open at both ends. -halfCell itself falls in cell 1 and +halfCell in
         // cell 3.
-        if (tatchingPosition < (Distance) && tatchingPosition > -(Distance)) {
+        if (tatchingPosition < (halfCell) && tatchingPosition > -(halfCell)) {
             position = 2f;
         }
 
-        if (tatchingPosition >= (Distance) && tatchingPosition < (Distance * 3f)) {
+        if (tatchingPosition >= (halfCell) && tatchingPosition < (halfCell * 3f)) {
             position = 3f;
         }
 
-        if (tatchingPosition >= (Distance * 3f) && tatchingPosition < (Distance * 5f)) {
+        if (tatchingPosition >= (halfCell * 3f) && tatchingPosition < (halfCell * 5f)) {
             position = 4f;
         }
 
-        if (tatchingPosition >= (Distance * 5f)) {
+        if (tatchingPosition >= (halfCell * 5f)) {
             position = 5f;
         }
 

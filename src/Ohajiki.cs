@@ -57,42 +57,42 @@ public class Ohajiki : MonoBehaviour {
 	private EffectManager effectManager;
 
 	/// <summary>
-	/// Maps a world coordinate on one axis to a cell index 0..4. fieldWidth is half a cell, so cell
-	/// k covers (2k-5)·fieldWidth to (2k-3)·fieldWidth, centred on the field. Values beyond the
-	/// field give -1 or 5. For example, with fieldSize.x = 4.8, fieldWidth is 0.48 and 1.0 falls in
+	/// Maps a world coordinate on one axis to a cell index 0..4. Cell k covers (2k-5)·halfCell to
+	/// (2k-3)·halfCell, centred on the field. Values beyond the field give -1 or 5. For example,
+	/// with fieldSize.x = 4.8, halfCell is 0.48 and 1.0 falls in
 	/// [0.48, 1.44), so the result is 3.
 	/// </summary>
 	private float select(float tatchingPosition){
 		float selectNum = 0;
-		float fieldWidth = fieldSize.x / 10;
+		float halfCell = fieldSize.x / 10;
 
-		if( tatchingPosition <= -(fieldWidth * 5) ) {
+		if( tatchingPosition <= -(halfCell * 5) ) {
 			selectNum = -1f;
 			
 		}
-		if( tatchingPosition > -(fieldWidth * 5) &&	tatchingPosition <= -(fieldWidth * 3) ) {
+		if( tatchingPosition > -(halfCell * 5) &&	tatchingPosition <= -(halfCell * 3) ) {
 			selectNum = 0;
 			
 		}
-		if( tatchingPosition > -(fieldWidth * 3) && tatchingPosition <= -(fieldWidth) ) {
+		if( tatchingPosition > -(halfCell * 3) && tatchingPosition <= -(halfCell) ) {
 			selectNum = 1;
 			
 		}
-		// Cell 2 is open at both ends. Exactly -fieldWidth has already been taken as 1, and
-		// exactly +fieldWidth is taken as 3 below.
-		if( tatchingPosition < (fieldWidth) && tatchingPosition > -(fieldWidth) ) {
+		// Cell 2 is open at both ends. Exactly -halfCell has already been taken as 1, and
+		// exactly +halfCell is taken as 3 below.
+		if( tatchingPosition < (halfCell) && tatchingPosition > -(halfCell) ) {
 			selectNum = 2;	//中央
 			
 		}
-		if( tatchingPosition >= (fieldWidth) && tatchingPosition < (fieldWidth * 3) ) {
+		if( tatchingPosition >= (halfCell) && tatchingPosition < (halfCell * 3) ) {
 			selectNum = 3;
 			
 		}
-		if( tatchingPosition >= (fieldWidth * 3) && tatchingPosition < (fieldWidth * 5)) {
+		if( tatchingPosition >= (halfCell * 3) && tatchingPosition < (halfCell * 5)) {
 			selectNum = 4;
 			
 		}
-		if( tatchingPosition >= (fieldWidth * 5) ) {
+		if( tatchingPosition >= (halfCell * 5) ) {
 			selectNum = 5;
 			
 		}
