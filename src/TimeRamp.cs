@@ -104,8 +104,8 @@ public class TimeRamp : MonoBehaviour {
 			time -= Time.deltaTime;
 			// Shown seconds are the full lamps' time minus what has burned from the current lamp.
 			// With a limit of 50 and 3 lamps after 4 s, that is 30-4 = 26.
-			float maxTime = (timeRimit / rampLightObj.Length) * life - ( setDivideTime - time);
-			int showSec = Mathf.CeilToInt(maxTime);
+			float leftTime = (timeRimit / rampLightObj.Length) * life - ( setDivideTime - time);
+			int showSec = Mathf.CeilToInt(leftTime);
 			if (showSec < 0) {
 				showSec = 0;
 			}
