@@ -198,7 +198,7 @@ public class Q_Creator : MonoBehaviour {
 	/// </summary>
 	void randomCreate_Q(){
 		int lNum = challengeManager.GetLevel ();
-		int knock = 0;
+		int tryCnt = 0;
 
 		int [] x = new int[lNum + 1];
 		int [] y = new int[lNum + 1];
@@ -249,7 +249,7 @@ public class Q_Creator : MonoBehaviour {
 					set = 0;
 				}
 
-				knock = 0;
+				tryCnt = 0;
 
 				if (set == 0) {
 					do {
@@ -260,10 +260,10 @@ public class Q_Creator : MonoBehaviour {
 						}
 						y [i] = y [i - 1] + line;
 
-						knock += 1;
+						tryCnt += 1;
 						// After more than 10 tries to find a free cell, the puzzle is left with
 						// fewer marbles.
-						if (knock > 10) {
+						if (tryCnt > 10) {
 							return;
 						}
 					} while (q_info [y [i], x [i]] == true);
@@ -275,7 +275,7 @@ public class Q_Creator : MonoBehaviour {
 					}
 
 				} else if (set == 1) {
-					knock = 0;
+					tryCnt = 0;
 					do {
 						x [i] = x [i - 1] + line;
 						if (lNum >= 4 && lNum <= 8) {
@@ -283,8 +283,8 @@ public class Q_Creator : MonoBehaviour {
 						} else {
 							y [i] = getRamdomLine (y [i - 1]);
 						}
-						knock += 1;
-						if (knock > 10) {
+						tryCnt += 1;
+						if (tryCnt > 10) {
 							return;
 						}
 					} while (q_info [y [i], x [i]] == true);
@@ -511,7 +511,7 @@ public class Q_Creator : MonoBehaviour {
 			if (cantFailNow == false) {
 				bool exist_Possible = false;
 				int left = leftOhajikiNum;
-				bool vanish = false;
+				bool allStopped = false;
 
 				for (int i = 0; i < 5; i++) {
 					for (int j = 0; j < 5; j++) {
@@ -528,11 +528,11 @@ public class Q_Creator : MonoBehaviour {
 				}
 
 				if (left == 0) {
-					vanish = true;
+					allStopped = true;
 				}
 
 				if (exist_Possible == false) {
-					if (vanish == true) {
+					if (allStopped == true) {
 						if (stats == ChallengeManager.Stats.Playing) {
 							// Only while playing does a fail set the Fail state and cost time.
 							challengeManager.SetPlayingStats (ChallengeManager.Stats_Playing.Fail);
