@@ -23,7 +23,7 @@ public class ReadyName : MonoBehaviour {
 	void OnGUI(){
 		// マウスのダウンを検出.
 		if( Event.current.type == EventType.MouseDown ){
-			Vector2 wsPos = (Vector2)Camera.main.ScreenToWorldPoint( Input.mousePosition );
+			Vector2 wsPos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
 
 			Collider2D [] Hits = Physics2D.OverlapPointAll( wsPos );
 			if( Hits.Length > 0 ){
@@ -93,9 +93,9 @@ public class ReadyName : MonoBehaviour {
 			}
 		}
 
-		Color posColor = txMesh.color;
-		posColor.a = pastTime / setTime;
-		txMesh.color = posColor;
+		Color textColor = txMesh.color;
+		textColor.a = pastTime / setTime;
+		txMesh.color = textColor;
 
 		// After GO, the font grows by one per frame until it reaches 60, so the speed depends on
 		// frame rate.
