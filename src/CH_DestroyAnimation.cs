@@ -31,9 +31,8 @@ public class CH_DestroyAnimation : MonoBehaviour
     private void destroyAnim()
     {
 
-        Vector2 pos;
+        Vector2 pos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y);
         GameObject break_obj;
-        pos = new Vector2(gameObject.transform.position.x, gameObject.transform.position.y);
         moveDistance += Time.deltaTime * ohajiki.MoveSpeed;
         // Any colour without its own case falls back to Break_NonObj.
         break_obj = Break_NonObj;

@@ -7,8 +7,7 @@ public class Complete : MonoBehaviour {
 	TextMesh txMesh;
 	
 	void Start () {
-		GameObject managerObj;
-		managerObj = GameObject.FindWithTag("Manager");
+		GameObject managerObj = GameObject.FindWithTag("Manager");
 		manager  = managerObj.GetComponent<Manager>();
 	
 		txMesh = gameObject.GetComponent<TextMesh>();
@@ -16,8 +15,7 @@ public class Complete : MonoBehaviour {
 
 		for(int i=0; i<50; i++)
 		{
-			bool crear = manager.GetStageCrear(i);
-			if(crear == true)	clearedStageNum ++;
+			if(manager.GetStageCrear(i))	clearedStageNum ++;
 		}
 		float resultCleared = 0;
 		if(clearedStageNum != 0)	resultCleared = clearedStageNum / 50.0f * 100.0f;

@@ -1032,8 +1032,7 @@ public class Ohajiki : MonoBehaviour {
 		
 		audioSource = gameObject.GetComponent<AudioSource> ();
 
-		GameObject managerObj;
-		managerObj = GameObject.FindWithTag ("StageManager");
+		GameObject managerObj = GameObject.FindWithTag ("StageManager");
 		stageManager = managerObj.GetComponent<StageManager> ();
 
 		managerObj = GameObject.FindWithTag ("EffectManager");
