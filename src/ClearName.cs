@@ -8,9 +8,6 @@ public class ClearName : MonoBehaviour {
 	float pastRotate = 0f;
 	float rotateSpeed = 12f;
     float rotateSize = 3f;
-    public ClearName()
-    {
-    }
     public void SetShow(bool set)
     {		
 		this.gameObject.SetActive(set);

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class Star : MonoBehaviour {
 	
-    public Star()
-    {
-    }
     public void Set(bool active)
     {
         this.gameObject.SetActive(active);
