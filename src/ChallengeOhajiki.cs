@@ -313,11 +313,11 @@ public class ChallengeOhajiki : MonoBehaviour {
     //タップ中に矢印の選択を変える
     public void Tutrial_ChangeAnimation(Vector3 startPosition,Vector3 dragPositon){
 
-        Vector2 selectedPos = selectPos (startPosition);
+        Vector2 startPos = selectPos (startPosition);
         Vector2 selPos = selectPos (dragPositon);
 
         if (leftViewFlickLineObj != null) {
-            if (selPos.x < selectedPos.x && selPos.y == selectedPos.y) {
+            if (selPos.x < startPos.x && selPos.y == startPos.y) {
                 leftViewFlickLineObj = changeFlickLine_Can (leftViewFlickLineObj);
             } else {
                 leftViewFlickLineObj = changeFlickLine (leftViewFlickLineObj);
@@ -325,7 +325,7 @@ public class ChallengeOhajiki : MonoBehaviour {
 
         }
         if (rightViewFlickLineObj != null) {
-            if (selPos.x > selectedPos.x && selPos.y == selectedPos.y) {
+            if (selPos.x > startPos.x && selPos.y == startPos.y) {
                 rightViewFlickLineObj = changeFlickLine_Can (rightViewFlickLineObj);
             } else {
                 rightViewFlickLineObj = changeFlickLine (rightViewFlickLineObj);
@@ -333,7 +333,7 @@ public class ChallengeOhajiki : MonoBehaviour {
 
         }
         if (upViewFlickLineObj != null) {
-            if (selPos.y > selectedPos.y && selPos.x == selectedPos.x) {
+            if (selPos.y > startPos.y && selPos.x == startPos.x) {
                 upViewFlickLineObj = changeFlickLine_Can (upViewFlickLineObj);
             } else {
 
@@ -342,7 +342,7 @@ public class ChallengeOhajiki : MonoBehaviour {
 
         }
         if (downViewFlickLineObj != null) {
-            if (selPos.y < selectedPos.y && selPos.x == selectedPos.x) {
+            if (selPos.y < startPos.y && selPos.x == startPos.x) {
                 downViewFlickLineObj = changeFlickLine_Can (downViewFlickLineObj);
             } else {
                 downViewFlickLineObj = changeFlickLine (downViewFlickLineObj);
@@ -817,42 +817,42 @@ public class ChallengeOhajiki : MonoBehaviour {
     //渡された座標が５×５のどのマスに位置するかを判定する
     float select(float tatchingPosition) {
         
-        float position = 0.0f;
+        float selectNum = 0.0f;
 
         float halfCell = fieldSize.x / 10f;
 
         if (tatchingPosition <= -(halfCell * 5f)) {
-            position = -1f;// デフォルトの判定外の位置
+            selectNum = -1f;// デフォルトの判定外の位置
         }
 
         if (tatchingPosition > -(halfCell * 5f) && tatchingPosition <= -(halfCell * 3f)) {
-            position = 0f;
+            selectNum = 0f;
         }
 
         if (tatchingPosition > -(halfCell * 3f) && tatchingPosition <= -(halfCell)) {
-            position = 1f;
+            selectNum = 1f;
         }
 
         // The centre cell is open at both ends. -halfCell itself falls in cell 1 and +halfCell in
         // cell 3.
         if (tatchingPosition < (halfCell) && tatchingPosition > -(halfCell)) {
-            position = 2f;
+            selectNum = 2f;
         }
 
         if (tatchingPosition >= (halfCell) && tatchingPosition < (halfCell * 3f)) {
-            position = 3f;
+            selectNum = 3f;
         }
 
         if (tatchingPosition >= (halfCell * 3f) && tatchingPosition < (halfCell * 5f)) {
-            position = 4f;
+            selectNum = 4f;
         }
 
         if (tatchingPosition >= (halfCell * 5f)) {
-            position = 5f;
+            selectNum = 5f;
         }
 
         // 区画座標を返却
-        return position;
+        return selectNum;
     }
 
     //インターフェースに使われる
